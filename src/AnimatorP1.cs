@@ -480,12 +480,9 @@ public class AnimatorP1 : MonoBehaviour
     {
         D.lightPunch();
     }
-    /// <summary>
-    /// This calls the damage component's midKick, so a mid punch deals mid-kick damage.
-    /// </summary>
     public void midPunch()
     {
-        D.midKick();
+        D.midPunch();
     }
     public void heavyPunch()
     {

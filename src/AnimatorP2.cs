@@ -127,7 +127,6 @@ public class AnimatorP2 : MonoBehaviour
         CheckForInverse();
         checkForAttack();
         Anim();
-        // Unlike P1, combo1ON is not cleared here, so once set it stays true.
         resetVal();
     }
     public void resetBool()
@@ -270,7 +269,7 @@ public class AnimatorP2 : MonoBehaviour
         Light = 0;
         Mid = 0;
         Heavy = 0;
-        
+        combo1ON = false;
     }
     void checkForAttack()
     {
@@ -484,12 +483,9 @@ public class AnimatorP2 : MonoBehaviour
     {
         D.lightPunch();
     }
-    /// <summary>
-    /// This calls the damage component's midKick, so a mid punch deals mid-kick damage.
-    /// </summary>
     public void midPunch()
     {
-        D.midKick();
+        D.midPunch();
     }
     public void heavyPunch()
     {

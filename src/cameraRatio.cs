@@ -59,29 +59,28 @@ public class cameraRatio : MonoBehaviour
     /// </summary>
     void Depth()
     {
-        if (P1.position.x < a || P2.position.x > b)
+        if (P1.position.x < PR.a || P2.position.x > PR.b)
         {
             gameObject.transform.Translate(Vector3.forward * Time.deltaTime);
         }
-        if (P1.position.x > a || P2.position.x < b)
+        if (P1.position.x > PR.a || P2.position.x < PR.b)
         {
             gameObject.transform.Translate(Vector3.back * Time.deltaTime);
         }
     }
     /// <summary>
-    /// The fields tested here are never assigned in this class, so they stay at zero unless set
-    /// elsewhere.
+    /// Turns both models to face each other, from the sides held in the percentage manager.
     /// </summary>
     void Rotation()
     {
-        if (p1p2 > 0 || p2p1 < 0)
+        if (PR.p1p2 > 0 || PR.p2p1 < 0)
         {
             // Only y is set here, and -460/460 degrees are the same headings as -100/100.
             P1Model.rotation = Quaternion.Euler(P1Model.rotation.x, -460, P1Model.rotation.z);
             P2Model.rotation = Quaternion.Euler(P2Model.rotation.x, 460, P2Model.rotation.z);
         }
 
-        if (p1p2 < 0 || p2p1 > 0)
+        if (PR.p1p2 < 0 || PR.p2p1 > 0)
         {
             P1Model.rotation = Quaternion.Euler(P1Model.rotation.x, 460, P1Model.rotation.z);
             P2Model.rotation = Quaternion.Euler(P2Model.rotation.x, -460, P2Model.rotation.z);
