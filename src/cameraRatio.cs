@@ -76,14 +76,14 @@ public class cameraRatio : MonoBehaviour
         if (PR.p1p2 > 0 || PR.p2p1 < 0)
         {
             // Only y is set here, and -460/460 degrees are the same headings as -100/100.
-            P1Model.rotation = Quaternion.Euler(P1Model.rotation.x, -460, P1Model.rotation.z);
-            P2Model.rotation = Quaternion.Euler(P2Model.rotation.x, 460, P2Model.rotation.z);
+            P1Model.rotation = Quaternion.Euler(P1Model.rotation.eulerAngles.x, -460, P1Model.rotation.eulerAngles.z);
+            P2Model.rotation = Quaternion.Euler(P2Model.rotation.eulerAngles.x, 460, P2Model.rotation.eulerAngles.z);
         }
 
         if (PR.p1p2 < 0 || PR.p2p1 > 0)
         {
-            P1Model.rotation = Quaternion.Euler(P1Model.rotation.x, 460, P1Model.rotation.z);
-            P2Model.rotation = Quaternion.Euler(P2Model.rotation.x, -460, P2Model.rotation.z);
+            P1Model.rotation = Quaternion.Euler(P1Model.rotation.eulerAngles.x, 460, P1Model.rotation.eulerAngles.z);
+            P2Model.rotation = Quaternion.Euler(P2Model.rotation.eulerAngles.x, -460, P2Model.rotation.eulerAngles.z);
         }
 
        

@@ -84,6 +84,20 @@ namespace UnityEngine
             return AngleAxis(y, Vector3.up) * AngleAxis(x, Vector3.right) * AngleAxis(z, Vector3.forward);
         }
 
+        /// <summary>
+        /// The turns in degrees around x, y and z that Euler would take to make this rotation.
+        /// </summary>
+        public Vector3 eulerAngles
+        {
+            get
+            {
+                double ex = Math.Asin(Math.Clamp(2 * (w * x - y * z), -1.0, 1.0));
+                double ey = Math.Atan2(2 * (w * y + x * z), 1 - 2 * (x * x + y * y));
+                double ez = Math.Atan2(2 * (w * z + x * y), 1 - 2 * (x * x + z * z));
+                return new Vector3((float)(ex * 180 / Math.PI), (float)(ey * 180 / Math.PI), (float)(ez * 180 / Math.PI));
+            }
+        }
+
         internal static Quaternion AngleAxis(float angle, Vector3 axis)
         {
             double half = angle * Math.PI / 360;
