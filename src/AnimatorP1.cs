@@ -68,8 +68,8 @@ public class AnimatorP1 : MonoBehaviour
     private NEWhealthManager HM;
 
     public string oppHurtBox;
-    bool x;
-    bool y;
+    bool knockDownPending;
+    bool knockOutPending;
 
     public int a;
 
@@ -101,8 +101,8 @@ public class AnimatorP1 : MonoBehaviour
 
         HM = FindObjectOfType<NEWhealthManager>();
 
-        y = true;
-        x = true;
+        knockOutPending = true;
+        knockDownPending = true;
 
         // KD starts at 2 and is sent to the animator every frame.
         KD = 2;
@@ -127,21 +127,21 @@ public class AnimatorP1 : MonoBehaviour
     void Anim()
     {
 
-        // The x and y flags make each round event fire only once; the health bar is found on the
+        // The pending flags make each round event fire only once; the health bar is found on the
         // first knockdown and reused for the second.
-        if (HM.roundCounterP2 == 1 && x == true)
+        if (HM.roundCounterP2 == 1 && knockDownPending == true)
         {
             HPB = GameObject.Find("borderP1").GetComponent<healthBarP1>();
             animator.SetBool("Knock down", true);
             HPB.round1();
 
-            x = false;
+            knockDownPending = false;
         }
-        if (HM.roundCounterP2 == 2 && y == true)
+        if (HM.roundCounterP2 == 2 && knockOutPending == true)
         {
             animator.SetBool("Knock out", true);
             HPB.round2();
-            y = false;
+            knockOutPending = false;
         }
         //while animation is playing, set our animator's velocity paramter to the last smoothed movemenet
         //using this for testing movement animation

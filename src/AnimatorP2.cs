@@ -85,8 +85,8 @@ public class AnimatorP2 : MonoBehaviour
 
     private audioManager AM;
 
-    bool x;
-    bool y;
+    bool knockDownPending;
+    bool knockOutPending;
 
     public int a;
 
@@ -114,8 +114,8 @@ public class AnimatorP2 : MonoBehaviour
         combo1Hash = Animator.StringToHash("combo1");
         
         
-        y = true;
-        x = true;
+        knockOutPending = true;
+        knockDownPending = true;
 
         // KD starts at 2 and is sent to the animator every frame.
         KD = 2;
@@ -136,21 +136,21 @@ public class AnimatorP2 : MonoBehaviour
     void Anim()
     {
         
-        // Fighter 2 reacts to P1's round count; the x and y flags make each event fire only once,
+        // Fighter 2 reacts to P1's round count; the pending flags make each event fire only once,
         // and the second reuses the health bar found on the first.
-        if (HM.roundCounterP1 == 1 && x == true)
+        if (HM.roundCounterP1 == 1 && knockDownPending == true)
         {
             HPB = GameObject.Find("borderP2").GetComponent<healthBarP2>();
             animator.SetBool("Knock down", true);
             HPB.round1();
             
-            x = false;
+            knockDownPending = false;
         }
-        if (HM.roundCounterP1 == 2 && y == true)
+        if (HM.roundCounterP1 == 2 && knockOutPending == true)
         {
             animator.SetBool("Knock out", true);
             HPB.round2();
-            y = false;
+            knockOutPending = false;
         }
 
         //while animation is playing, set our animator's velocity paramter to the last smoothed movemenet
