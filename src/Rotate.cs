@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Spins the object each physics step around whichever axes are switched on; the class name differs
-/// from the file name.
+/// Spins the object each physics step around whichever axes are switched on.
 /// </summary>
 public class Rotate : MonoBehaviour
 {
